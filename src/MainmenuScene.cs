@@ -29,6 +29,7 @@ public class MainmenuScene : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        GameLib.load();
         Soundmanager.instance.PlayBGM(true);
         // moveLeft and moveRight chain into each other through setOnComplete, so the princess
         // rocks between +5 and -5 degrees forever, one second per swing.
