@@ -11,7 +11,7 @@ public class BurgerOrder : MonoBehaviour
 
 	private int arrowStep = 0;
 	public int id_breadBot, id_meat, id_cheese, id_sauce, id_veg, id_breadTop;
-	private int max_breadBot = 0, max_meat = 0, max_cheese = 0, max_sauce = 0, max_veg = 0, max_breadTop = 0;
+	private int max_breadBot = 1, max_meat = 1, max_cheese = 1, max_sauce = 1, max_veg = 1, max_breadTop = 1;
 
 	// Start is called before the first frame update
 	private void Start()
@@ -31,52 +31,52 @@ public class BurgerOrder : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Each limit counts the entries up to and including the first false one. For {true, true,
-	/// false, true}, the limit is 3. If every entry is true, the limit equals Length.
+	/// Each limit is one past the last id of the leading run of true entries. For {true, true,
+	/// false, true}, the limit is 3. If every entry is true, the limit is Length + 1.
 	/// </summary>
 	private void checkIngredients()
 	{
 		// The top and bottom bread share one unlock list, so they share one limit.
 		for (int i = 0; i < Reg.burger_bread.Length; i++)
 		{
-			max_breadBot += 1;
-			max_breadTop += 1;
 			if (Reg.burger_bread[i] == false)
 			{
 				break;
 			}
+			max_breadBot += 1;
+			max_breadTop += 1;
 		}
 		for (int i = 0; i < Reg.burger_meat.Length; i++)
 		{
-			max_meat += 1;
 			if (Reg.burger_meat[i] == false)
 			{
 				break;
 			}
+			max_meat += 1;
 		}
 		for (int i = 0; i < Reg.burger_cheese.Length; i++)
 		{
-			max_cheese += 1;
 			if (Reg.burger_cheese[i] == false)
 			{
 				break;
 			}
+			max_cheese += 1;
 		}
 		for (int i = 0; i < Reg.burger_sauce.Length; i++)
 		{
-			max_sauce += 1;
 			if (Reg.burger_sauce[i] == false)
 			{
 				break;
 			}
+			max_sauce += 1;
 		}
 		for (int i = 0; i < Reg.burger_vegetable.Length; i++)
 		{
-			max_veg += 1;
 			if (Reg.burger_vegetable[i] == false)
 			{
 				break;
 			}
+			max_veg += 1;
 		}
 	}
 

@@ -37,8 +37,7 @@ public class GameLib : MonoBehaviour {
 	};
 
 	/// <summary>
-	/// Indexed by currentIceList; entry 11 is never chosen by checkReward, since the 24-serve
-	/// reward jumps from 10 to 12.
+	/// Indexed by currentIceList, rows 0 to 12 used by checkReward.
 	/// </summary>
 	public static string[] iceItemTitle = new []{ 
 		"Pizza Shop", 
@@ -265,8 +264,15 @@ public class GameLib : MonoBehaviour {
 			checkName ("icecream");
 		}
 
+		if (Reg.Serve_IceCream >= 24 && Reg.icecream_topping [4] == false) {
+			Reg.icecream_topping [4] = true;
+
+			currentIceList = 11;
+			checkName ("icecream");
+		}
+
 		// Requires icecream_topping to have at least six entries, as reset creates.
-		if (Reg.Serve_IceCream >= 24 && Reg.icecream_topping [5] == false) {
+		if (Reg.Serve_IceCream >= 26 && Reg.icecream_topping [5] == false) {
 			Reg.icecream_topping [5] = true;
 
 			currentIceList = 12;

@@ -20,10 +20,10 @@ public class IceOrder : MonoBehaviour {
 	public int id_ice;
 	public int id_syrup;
 	public int id_topping;
-	int max_cone;
-	int max_ice;
-	int max_syrup;
-	int max_topping;
+	int max_cone = 1;
+	int max_ice = 1;
+	int max_syrup = 1;
+	int max_topping = 1;
 
 	void Start () {
 		// Zero width hides the bubble until showUp.
@@ -38,36 +38,36 @@ public class IceOrder : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Each max counts the leading run of unlocked items plus the first locked one. Flags true,
-	/// true, false, true give 3, so the unlocked fourth item is ignored.
+	/// Each max is one past the leading run of unlocked items. Flags true, true, false, true give
+	/// 3, so the unlocked fourth item is ignored.
 	/// </summary>
 	void checkIngredients()
 	{
 		for (int i = 0; i < Reg.icecream_cone.Length; i++) {
-			max_cone++;
 			if (Reg.icecream_cone [i] == false) {
 				break;
 			}
+			max_cone++;
 		}
 
 		for (int i = 0; i < Reg.icecream_ice.Length; i++) {
-			max_ice++;
 			if (Reg.icecream_ice [i] == false) {
 				break;
 			}
+			max_ice++;
 		}
 
 		for (int i = 0; i < Reg.icecream_syrup.Length; i++) {
-			max_syrup++;
 			if (Reg.icecream_syrup [i] == false) {
 				break;
 			}
+			max_syrup++;
 		}
 		for (int i = 0; i < Reg.icecream_topping.Length; i++) {
-			max_topping++;
 			if (Reg.icecream_topping [i] == false) {
 				break;
 			}
+			max_topping++;
 		}
 
 	}

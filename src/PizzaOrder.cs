@@ -27,11 +27,11 @@ public class PizzaOrder : MonoBehaviour
     public int id_meat;
     public int id_veg;
 
-    int max_dough = 0;
-    int max_sauce = 0;
-    int max_cheese = 0;
-    int max_meat = 0;
-    int max_veg = 0;
+    int max_dough = 1;
+    int max_sauce = 1;
+    int max_cheese = 1;
+    int max_meat = 1;
+    int max_veg = 1;
 
     // Start is called before the first frame update
     void Start()
@@ -50,55 +50,54 @@ public class PizzaOrder : MonoBehaviour
     }
 
     /// <summary>
-    /// Each max counts the leading run of unlocked entries plus one, because it increments before
-    /// the check. For example, [true, true, false, false] gives 3. An unlocked entry after a locked
-    /// one is never counted.
+    /// Each max counts the leading run of unlocked entries plus one. For example, [true, true,
+    /// false, false] gives 3. An unlocked entry after a locked one is never counted.
     /// </summary>
     void checkIngredients()
     {
         for (int i = 0; i < Reg.pizza_dough.Length; i++)
         {
-            max_dough++;
             if (!Reg.pizza_dough[i])
             {
                 break;
             }
+            max_dough++;
         }
 
         for (int i = 0; i < Reg.pizza_meat.Length; i++)
         {
-            max_meat++;
             if (!Reg.pizza_meat[i])
             {
                 break;
             }
+            max_meat++;
         }
 
         for (int i = 0; i < Reg.pizza_cheese.Length; i++)
         {
-            max_cheese++;
             if (!Reg.pizza_cheese[i])
             {
                 break;
             }
+            max_cheese++;
         }
 
         for (int i = 0; i < Reg.pizza_sauce.Length; i++)
         {
-            max_sauce++;
             if (!Reg.pizza_sauce[i])
             {
                 break;
             }
+            max_sauce++;
         }
 
         for (int i = 0; i < Reg.pizza_veg.Length; i++)
         {
-            max_veg++;
             if (!Reg.pizza_veg[i])
             {
                 break;
             }
+            max_veg++;
         }
     }
 
