@@ -219,7 +219,7 @@ public static class Scenes
     }
 
     // One draggable tray item of each type and id, each with its lock icon, as the editor lays them out.
-    static List<T> tray<T>(string[] types, int[] counts, List<GameObject> locks, System.Action<T, string, int> wire) where T : Component, new()
+    static List<T> tray<T>(string[] types, int[] counts, List<GameObject> locks, System.Action<T, string, int, GameObject> wire) where T : Component, new()
     {
         List<T> items = new List<T>();
         for (int t = 0; t < types.Length; t++)
@@ -227,9 +227,10 @@ public static class Scenes
             for (int id = 1; id <= counts[t]; id++)
             {
                 GameObject item = touchable(types[t] + " " + id, -7 + t * 2, 3 - id);
-                locks.Add(make("Lock", item.transform));
+                GameObject lockIcon = make("Lock", item.transform);
+                locks.Add(lockIcon);
                 T component = item.AddComponent<T>();
-                wire(component, types[t], id);
+                wire(component, types[t], id, lockIcon);
                 items.Add(component);
             }
         }
@@ -270,13 +271,13 @@ public static class Scenes
         burger.order = order;
 
         List<GameObject> locks = new List<GameObject>();
-        burger.foodsArr = tray<DragFoods>(new[] { "Bread Bot", "Meat", "Cheese", "Sauce", "Vegetable", "Bread Top" }, new[] { 3, 4, 3, 3, 4, 3 }, locks, (food, type, id) =>
+        burger.foodsArr = tray<DragFoods>(new[] { "Bread Bot", "Meat", "Cheese", "Sauce", "Vegetable", "Bread Top" }, new[] { 3, 4, 3, 3, 4, 3 }, locks, (food, type, id, lockIcon) =>
         {
             food.scene = burger;
             food.foodType = type;
             food.foodID = id;
             food.targetPos = new Vector3(0, -1);
-            food.lockIcon = locks[locks.Count - 1];
+            food.lockIcon = lockIcon;
         }).ToArray();
         burger.lockArr = locks.ToArray();
     }
@@ -305,13 +306,13 @@ public static class Scenes
         scene.order = order;
 
         List<GameObject> locks = new List<GameObject>();
-        scene.allFoods = tray<DragIce>(new[] { "cone", "iceCream", "syrup", "topping" }, new[] { 3, 4, 3, 6 }, locks, (food, type, id) =>
+        scene.allFoods = tray<DragIce>(new[] { "cone", "iceCream", "syrup", "topping" }, new[] { 3, 4, 3, 6 }, locks, (food, type, id, lockIcon) =>
         {
             food.scene = scene;
             food.foodType = type;
             food.foodID = id;
             food.targetPos = new Vector3(0, -1);
-            food.lockIcon = locks[locks.Count - 1];
+            food.lockIcon = lockIcon;
             food.spoon = make("Spoon", food.transform, 0, 0, false);
         }).ConvertAll(food => food.gameObject).ToArray();
     }
@@ -344,14 +345,14 @@ public static class Scenes
         scene.order = order;
 
         List<GameObject> locks = new List<GameObject>();
-        scene.foodsArr = tray<DragPizza>(new[] { "Dough", "Sauce", "Cheese", "Meat", "Vegetable" }, new[] { 3, 3, 3, 6, 6 }, locks, (food, type, id) =>
+        scene.foodsArr = tray<DragPizza>(new[] { "Dough", "Sauce", "Cheese", "Meat", "Vegetable" }, new[] { 3, 3, 3, 6, 6 }, locks, (food, type, id, lockIcon) =>
         {
             food.scene = scene;
             food.foodType = type;
             food.foodID = id;
             food.changeSprite = type != "Dough" && type != "Cheese";
             food.targetPos = new Vector3(0, -3.1f);
-            food.lockIcon = locks[locks.Count - 1];
+            food.lockIcon = lockIcon;
         }).ConvertAll(food => food.gameObject).ToArray();
         scene.lockArr = locks.ToArray();
     }
