@@ -123,9 +123,11 @@ public class Player
     {
         stage = 0;
         popup = null;
-        Engine.RunUntil(() => inputOpen(shop()), 10);
-        Engine.Frame();
         Shop current = shop();
+        Engine.RunUntil(() => inputOpen(current), 10);
+        Engine.Frame();
+        // Read again: the customer's order is picked in the order bubble's Start.
+        current = shop();
         say("order: " + string.Join(", ", current.stages.Select((type, i) => type + " " + current.ordered[i])));
     }
 
