@@ -130,16 +130,16 @@ public class DragPizza : MonoBehaviour
 
     void afterDrop()
     {
+        gameObject.GetComponent<SpriteRenderer>().sortingOrder = 2;
+        // A zero-length tween snaps the item home, and it is then hidden, so the tray looks
+        // untouched, whether or not the drop is taken.
+        LeanTween.moveLocal(gameObject, new Vector3(xOrigin, yOrigin), 0);
+        gameObject.GetComponent<SpriteRenderer>().enabled = false;
         // The same check is repeated after the 0.5 s flight. Clearing activeTools means each item
         // can be applied only once.
         if (activeTools && scene.foodStep[scene.step - 1] == foodType)
         {
             activeTools = false;
-            gameObject.GetComponent<SpriteRenderer>().sortingOrder = 2;
-            // A zero-length tween snaps the item home, and it is then hidden, so the tray looks
-            // untouched.
-            LeanTween.moveLocal(gameObject, new Vector3(xOrigin, yOrigin), 0);
-            gameObject.GetComponent<SpriteRenderer>().enabled = false;
             scene.afterDropFoods(foodID);
         }
     }

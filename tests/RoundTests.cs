@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 // Rounds from the order to the end popup: a perfect meal counts two serves, one wrong item one.
@@ -64,6 +65,27 @@ public class RoundTests : GameTest
         Assert.Equal(3, Reg.Serve_Pizza);
         Assert.Equal("Congratulation! You've finish your task.", popup.note.text);
         Assert.Equal("Prefabs/UI/txt_awesome", popup.titleIcon.sprite.name);
+    }
+
+    [Fact]
+    public void a_second_dough_dropped_while_the_first_flies_goes_back_to_the_tray()
+    {
+        Reg.PizzaShop = true;
+        Reg.pizza_dough[1] = true;
+        player.start();
+        play("play", "pizza");
+        DragPizza first = Scenes.pizza.foodsArr[0].GetComponent<DragPizza>();
+        DragPizza second = Scenes.pizza.foodsArr[1].GetComponent<DragPizza>();
+        Vector3 home = second.transform.localPosition;
+        first.startDrag();
+        first.onDrop();
+        second.startDrag();
+        second.onDrop();
+        Engine.RunUntil(() => false, 1);
+
+        Assert.Equal("Sauce", Scenes.pizza.foodStep[Scenes.pizza.step - 1]);
+        Assert.Equal(home, second.transform.localPosition);
+        Assert.False(second.GetComponent<SpriteRenderer>().enabled);
     }
 
     [Fact]
