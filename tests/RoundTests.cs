@@ -111,8 +111,8 @@ public class RoundTests : GameTest
 
         Reg.burger_bread[1] = true;
         play("order");
-        Assert.False(Scenes.burger.foodsArr[1].GetComponent<UnityEngine.Collider2D>().enabled);
-        Assert.True(Scenes.burger.foodsArr[3].GetComponent<UnityEngine.Collider2D>().enabled);
+        Assert.False(Scenes.burger.foodsArr[1].GetComponent<Collider2D>().enabled);
+        Assert.True(Scenes.burger.foodsArr[3].GetComponent<Collider2D>().enabled);
     }
 
     [Fact]
