@@ -243,24 +243,24 @@ public class IceScene : MonoBehaviour {
 	}
 
 	void showGameover(){
-		string popup = string.Format("");
-		string message = string.Format("");
+		string popup = string.Empty;
+		string message = string.Empty;
 		// checkReward sets somethingNew when it unlocks anything; it is cleared here so the unlock
 		// popup shows only once.
 		if (Reg.somethingNew) {
 			Reg.somethingNew = false;
 			popup = "Prefabs/UI/Get Item Popup";
 			if (order.scorePlayer == 4) {
-				message = string.Format ("Congratulation! You've unlocked :");
+				message = "Congratulation! You've unlocked :";
 			} else {
-				message = string.Format ("Not bad, you've unlocked :");
+				message = "Not bad, you've unlocked :";
 			}
 		} else {
 			popup = "Prefabs/UI/Gameover Popup";
 			if (order.scorePlayer == 4) {
-				message = string.Format ("Congratulation! You've finish your task.");
+				message = "Congratulation! You've finish your task.";
 			} else {
-				message = string.Format ("It's not what your friend ordered, but it's not bad.");
+				message = "It's not what your friend ordered, but it's not bad.";
 			}
 		}
 
