@@ -14,7 +14,6 @@ public class Player
     {
         public string[] stages;
         public int[] ordered;
-        public int most;
         public Func<int> step;
         public Func<int> score;
         public GameObject canvas;
@@ -181,7 +180,7 @@ public class Player
         Engine.RunUntil(() => current.canvas.GetComponentsInChildren<GameOver>().Length > 0, 10);
         Engine.Frame();
         popup = current.canvas.GetComponentsInChildren<GameOver>()[0];
-        say("score: " + current.score() + " of " + current.most);
+        say("score: " + current.score() + " of " + current.stages.Length);
         say("served: burger " + Reg.Serve_Burger + ", ice cream " + Reg.Serve_IceCream + ", pizza " + Reg.Serve_Pizza);
         say("popup: " + popup.note.text + " (" + popup.titleIcon.sprite.name + ")");
         if (popup.newItemName != null)
@@ -244,7 +243,6 @@ public class Player
                 {
                     stages = new[] { "Bread Bot", "Meat", "Cheese", "Sauce", "Vegetable", "Bread Top" },
                     ordered = new[] { burgerOrder.id_breadBot, burgerOrder.id_meat, burgerOrder.id_cheese, burgerOrder.id_sauce, burgerOrder.id_veg, burgerOrder.id_breadTop },
-                    most = 6,
                     step = () => burger.step,
                     score = () => burgerOrder.scorePlayer,
                     canvas = burger.canvas,
@@ -263,7 +261,6 @@ public class Player
                 {
                     stages = new[] { "cone", "iceCream", "syrup", "topping" },
                     ordered = new[] { iceOrder.id_cone, iceOrder.id_ice, iceOrder.id_syrup, iceOrder.id_topping },
-                    most = 4,
                     step = () => ice.step,
                     score = () => iceOrder.scorePlayer,
                     canvas = ice.canvas,
@@ -281,7 +278,6 @@ public class Player
                 {
                     stages = new[] { "Dough", "Sauce", "Cheese", "Meat", "Vegetable" },
                     ordered = new[] { pizzaOrder.id_dough, pizzaOrder.id_sauce, pizzaOrder.id_cheese, pizzaOrder.id_meat, pizzaOrder.id_veg },
-                    most = 5,
                     step = () => pizza.step,
                     score = () => pizzaOrder.scorePlayer,
                     canvas = pizza.canvas,

@@ -206,7 +206,7 @@ public static class Scenes
         street.iceLock = make("Lock", make("IceCream Shop", null, 0, 0).transform);
         street.pizzaLock = make("Lock", make("Pizza Shop", null, 5, 0).transform);
         street.charaArr = new Chara[3];
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < street.charaArr.Length; i++)
         {
             Chara chara = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Chara/Chara " + (i + 1)).GetComponent<Chara>());
             chara.currentFloor = i;
